@@ -1,0 +1,16 @@
+/*
+ * On wake, passes the two rotation placement names from Keys to AdsHandler.DisplayWithRotation, so
+ * opening this screen counts toward rotation ads.
+ */
+using UnityEngine;
+
+public class AboutController : MonoBehaviour {
+	
+	// Use this for initialization
+	void Awake () {
+	string placementNameFullscreenRotation = Keys.placementNameFullscreenRotation;
+	string placementNameFullscreenRotation4 = Keys.placementNameFullscreenRotation4;
+	
+		AdsHandler.DisplayWithRotation(placementNameFullscreenRotation, placementNameFullscreenRotation4);
+	}
+}

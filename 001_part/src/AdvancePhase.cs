@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AdvancePhase : MonoBehaviour {
+	
+	void OnMouseDown() {
+		Global.championship.AdvancePhase();
+	}
+}

@@ -1,0 +1,44 @@
+/*
+ * At start, collects every Rigidbody on this object and its children and makes them all kinematic.
+ * RecursiveDeepActivation sets one active state on a transform and on all its descendants, depth
+ * first.
+ */
+using UnityEngine;
+
+public class tmp : MonoBehaviour {
+	
+	public Transform root;
+	
+	private Rigidbody[] rbs;
+	
+	// Use this for initialization
+	void Start () {
+		rbs = GetComponentsInChildren<Rigidbody>();
+      	Debug.Log("FOUND " + rbs.Length +" RBS");
+		
+		SetKinematic(true);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	void SetKinematic(bool enabled)
+	{
+      foreach (Rigidbody rb in rbs)
+      {
+         rb.isKinematic = enabled;
+      }
+      // Indexes the first body, so with no Rigidbody found this throws IndexOutOfRangeException.
+      rbs[0].AddForce(0, 1, 0);
+   }
+	
+	void RecursiveDeepActivation (bool activate,Transform trans)
+	{
+		trans.gameObject.SetActive(activate);
+		foreach (Transform child in trans)
+		{
+			RecursiveDeepActivation(activate,child);
+		}
+	}
+}
