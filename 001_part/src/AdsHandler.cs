@@ -85,8 +85,7 @@ public static class AdsHandler
 			return;
 		}
 			
-		// Both branches below show the first placement; the second name only takes part in this
-		// check.
+		// The x3 branch shows the first placement and the x4 branch the second.
 		if(placementName == Keys.placementNameFullscreenRotation && secondPlacementName == Keys.placementNameFullscreenRotation4)
 		{			
 			screenCounter++;
@@ -110,9 +109,9 @@ public static class AdsHandler
 				if(counterScreen > 3)
 				{
 					Debug.Log("Rotation x4");
-					BurstlyAds.showAd(placementName);
+					BurstlyAds.showAd(secondPlacementName);
 					counterScreen = 0;
-					BurstlyAds.cacheAd(placementName);
+					BurstlyAds.cacheAd(secondPlacementName);
 				}
 			}
 		}	

@@ -88,7 +88,7 @@ public class BallController : MonoBehaviour
 	/// Direction comes from the swipe: the sideways part is the normalised x times 150, the height
 	/// is 0.6 times the y above 70 (capped at 170), and the depth is fixed at 300. E.g. swipe (30,
 	/// 170) gives about (26, 60, 300). The vector is normalised and scaled by 1.5 minus half the
-	/// swipe time, which is 1.3 for 0.4 s. It is then scaled by 320 for Flaglag or 220 otherwise,
+	/// swipe time, which is 1.3 for 0.4 s. It is then scaled by 320 for a free kick or 220 otherwise,
 	/// giving a length of 416 or 286.
 	/// </summary>
 	protected Vector3 CreateShotInfo(float launchVectorX, float launchVectorY, float launchTime)
@@ -114,7 +114,7 @@ public class BallController : MonoBehaviour
 			matchInfo = Global.matchInfo;					
 		}
 		
-		if(matchInfo.matchType == MatchInfo.MatchType.Flaglag)
+		if(matchInfo.matchType == MatchInfo.MatchType.FreeKick)
 		{
 			fwd *= 320;
 		}
@@ -128,9 +128,9 @@ public class BallController : MonoBehaviour
 	
 	void FireAfterDelay()
 	{
-		if(matchInfo.matchType == MatchInfo.MatchType.Flaglag)
+		if(matchInfo.matchType == MatchInfo.MatchType.FreeKick)
 		{
-			// Flaglag sets speed directly at 5 percent of the launch vector, e.g. 20.8 m/s for
+			// A free kick sets speed directly at 5 percent of the launch vector, e.g. 20.8 m/s for
 			// length 416.
 			rigidbody.AddForce(dir * 0.05f, ForceMode.VelocityChange);
 		}
@@ -153,11 +153,11 @@ public class BallController : MonoBehaviour
 		
 		dir = CreateShotInfo(swipeVector.x, swipeVector.y, timeTaken);
 
-		// Ball 1 waits before the force, 2 s in Flaglag and 0.5 s otherwise; any other value fires
+		// Ball 1 waits before the force, 2 s for a free kick and 0.5 s otherwise; any other value fires
 		// at once.
 		if(ball == 1)
 		{
-			if(matchInfo.matchType == MatchInfo.MatchType.Flaglag)
+			if(matchInfo.matchType == MatchInfo.MatchType.FreeKick)
 				Invoke("FireAfterDelay", 2.0f);
 			else
 				Invoke("FireAfterDelay", 0.5f);

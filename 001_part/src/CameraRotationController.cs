@@ -151,13 +151,13 @@ public class CameraRotationController : MonoBehaviour {
 			matchInfo = Global.matchInfo;					
 		}
 		
-		if(matchInfo.matchType == MatchInfo.MatchType.Flaglag)
+		if(matchInfo.matchType == MatchInfo.MatchType.FreeKick)
 		{
 			iTween.MoveTo(rotatedCamera.gameObject, iTween.Hash("position", initialPos, "time", 1, "easetype", iTween.EaseType.easeOutCubic, "space", "world", "islocal", true));
 		}
 		else
 		{
-			// Outside Flaglag, the camera returns to one unit past its start on local z.
+			// Outside a free kick, the camera returns to one unit past its start on local z.
 			iTween.MoveTo(rotatedCamera.gameObject, iTween.Hash("position", new Vector3(initialPos.x, initialPos.y, initialPos.z + 1), "time", 1, "easetype", iTween.EaseType.easeOutCubic, "space", "world", "islocal", true));
 		}
 	}

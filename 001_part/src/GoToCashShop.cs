@@ -13,4 +13,14 @@ public class GoToCashShop : MonoBehaviour {
 	void OnMouseDown() {
 		Invoke("CheckAfterExit", 1);
 	}
+
+	void CheckAfterExit() {
+		Global.jumpedToShopFromScene = Application.loadedLevel;
+		SceneFade fader = FindObjectOfType(typeof(SceneFade)) as SceneFade;
+		if(fader) {
+			fader.FadeOutAndLoad("CashShopScene");
+		} else {
+			Application.LoadLevel("CashShopScene");
+		}
+	}
 }

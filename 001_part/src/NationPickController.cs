@@ -171,7 +171,7 @@ public class NationPickController : MonoBehaviour
 						playerNation = selectedNation;
 						selectedNation = nodes [opponentIndex].nation;
 							
-						Global.StartNewMatch (playerNation, selectedNation, Global.gameState == Global.GameState.FreeKick ? MatchInfo.MatchType.FreeKick : MatchInfo.MatchType.PenaltyKick, 0);
+						Global.StartNewMatch (playerNation, selectedNation, Global.gameState == Global.GameState.FreeKick ? MatchInfo.MatchType.FreeKick : MatchInfo.MatchType.Penalty, 0);
 								
 		
 				fader.FadeOutAndLoad("GameScene");
