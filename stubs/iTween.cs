@@ -10,7 +10,7 @@ public class iTween : MonoBehaviour {
 	string kind;
 	int how;
 	Hashtable args;
-	float t, time;
+	float end, time;
 	bool begun, paused;
 	Vector3[] pts;
 	Renderer[] rs;
@@ -59,8 +59,9 @@ public class iTween : MonoBehaviour {
 		tw.how = how;
 		tw.args = args;
 		tw.time = F(args, "time", 1);
-		tw.t = -F(args, "delay", 0);
-		if (tw.t >= 0) tw.Begin();
+		float delay = F(args, "delay", 0);
+		tw.end = Time.time + delay + tw.time;
+		if (delay <= 0) tw.Begin();
 	}
 
 	bool isLocal { get { return true.Equals(args["islocal"]); } }
@@ -118,15 +119,19 @@ public class iTween : MonoBehaviour {
 	}
 
 	void Update() {
-		if (paused) return;
-		t += Time.deltaTime;
+		if (paused) {
+			end += Time.deltaTime;
+			return;
+		}
+		// Timed from the call, in game time, so it ends in the frame an Invoke of the same length runs.
+		float t = time - (end - Time.time);
 		if (t < 0) return;
 		if (!begun) Begin();
 		float p = time > 0 ? t / time : 1;
 		object loop = args["looptype"];
 		if (LoopType.loop.Equals(loop)) p %= 1;
 		else if (LoopType.pingPong.Equals(loop)) p = 1 - Math.Abs(p % 2 - 1);
-		else if (p >= 1) {
+		else if (Time.time >= end) {
 			Set(1);
 			Kill(this);
 			string m = args["oncomplete"] as string;

@@ -17,9 +17,9 @@ public class Player {
 
     public Player()
     {
-        UnlockAllUpgrades();
-
         Load();
+
+        UnlockAllUpgrades();
     }
 
     public bool Pay(int amount)

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game as a player does, from the splash scene, in a fresh process state.
+public abstract class GameTest : IDisposable {
+	protected readonly string prefs = Path.GetTempFileName();
+	protected StringWriter log;
+
+	protected GameTest() {
+		File.Delete(prefs);
+		Restart();
+	}
+
+	public void Dispose() {
+		File.Delete(prefs);
+	}
+
+	// A new launch: every static of the engine and the game back to its start, progress kept in the prefs file.
+	protected void Restart() {
+		Reset(typeof(GameObject).Assembly);
+		PlayerPrefs.path = prefs;
+		log = new StringWriter();
+		Debug.output = log;
+		Reset(typeof(Global).Assembly);
+		Scenes.Register();
+		Application.LoadLevel(0);
+		Engine.Step();
+	}
+
+	static void Reset(Assembly assembly) {
+		Type[] types = assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition && !t.Name.StartsWith("<")).ToArray();
+		foreach (Type t in types) {
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			}
+		}
+		foreach (Type t in types) if (t.TypeInitializer != null) Initialize(t.TypeInitializer.MethodHandle.GetFunctionPointer());
+	}
+
+	// Runs a static initializer's body again (reflection would not run it twice).
+	static unsafe void Initialize(IntPtr initializer) {
+		((delegate*<void>)initializer)();
+	}
+
+	protected string Do(params string[] commands) {
+		return string.Concat(commands.Select(Commands.Execute));
+	}
+
+	protected string Screen() {
+		return Commands.Show();
+	}
+}
