@@ -41,7 +41,7 @@ namespace Example {
 				break;
 			default: return "unknown command: " + line + "\n";
 			}
-			Engine.Run(1);
+			Engine.Run(1.5f);
 			return "";
 		}
 

@@ -49,6 +49,18 @@ public abstract class GameTest : IDisposable {
 		((delegate*<void>)initializer)();
 	}
 
+	protected const string Straight = "swipe 400 100 400 300 0.2", Wide = "swipe 400 100 700 300 0.2", AtKeeper = "swipe 400 100 400 190 0.2";
+
+	protected GameController Match { get { return (GameController)UnityEngine.Object.FindObjectOfType(typeof(GameController)); } }
+
+	// From the main menu through the country pick into a match, help overlay dismissed.
+	protected void Play(string menu, string mode, params string[] pick) {
+		Do("tap " + menu, "tap " + mode);
+		Do(pick);
+		Do("tap ContinueAction", "wait 1", "tap HideHelpAction");
+		Assert.Equal("GameScene", Application.loadedLevelName);
+	}
+
 	protected string Do(params string[] commands) {
 		return string.Concat(commands.Select(Commands.Execute));
 	}
