@@ -61,6 +61,12 @@ public abstract class GameTest : IDisposable {
 		Assert.Equal("GameScene", Application.loadedLevelName);
 	}
 
+	// One shot, then game time until the next ball is set up or the match has ended.
+	protected void Kick(string swipe) {
+		Do(swipe);
+		while (!Match.ball.isSetupPhase && !Global.matchInfo.matchEnded) Do("wait 0.5");
+	}
+
 	protected string Do(params string[] commands) {
 		return string.Concat(commands.Select(Commands.Execute));
 	}
