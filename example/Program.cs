@@ -11,7 +11,7 @@ namespace Example {
 		public static void Main() {
 			Scenes.Register();
 			Application.LoadLevel(0);
-			Engine.Step();
+			Engine.Run(1.5f);
 			string line;
 			while (!Engine.quit && (line = Console.ReadLine()) != null) Console.Write(Commands.Execute(line));
 		}
