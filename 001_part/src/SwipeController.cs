@@ -40,7 +40,7 @@ public class SwipeController : MonoBehaviour {
 		Invoke("Invalidate", timeLimit);
 	}
 
-	private void OnTouchDrag() {
+	private void OnTouchMove() {
 		if(!valid) return;
 
 	}
