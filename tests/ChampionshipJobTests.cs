@@ -13,7 +13,7 @@ public class ChampionshipJobTests : GameTest {
 		Do(shot);
 		for (int i = 0; i < 20 && Match.opponentShotResult.text == ""; i++) Do("wait 0.5");
 		Assert.Matches("Opponent's turn\n(SCORED|MISSED)!", Screen());
-		while (!Global.matchInfo.matchEnded) Kick(shot);
+		for (int i = 0; i < 30 && !Global.matchInfo.matchEnded; i++) Kick(shot);
 		Do("wait 2", "tap BackToChampAction", "wait 0.5");
 		return panes;
 	}
@@ -40,7 +40,7 @@ public class ChampionshipJobTests : GameTest {
 		Assert.Equal(scores, Global.championship.groupScores);
 		Assert.Same(Global.nations[1], Global.championship.playerNation);
 		List<string> phases = new List<string>();
-		while (Global.championship.phase != ChampionshipInfo.ChampionshipPhase.Finished) {
+		for (int i = 0; i < 8 && Global.championship.phase != ChampionshipInfo.ChampionshipPhase.Finished; i++) {
 			string panes = PlayNextMatch(Straight);
 			Assert.True(Global.matchInfo.matchWonByPlayer);
 			foreach (string p in new[] { "Quarter-finals!", "Semi-finals!", "Finals!" }) if (panes.Contains(p) && !phases.Contains(p)) phases.Add(p);

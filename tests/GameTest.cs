@@ -64,7 +64,7 @@ public abstract class GameTest : IDisposable {
 	// One shot, then game time until the next ball is set up or the match has ended.
 	protected void Kick(string swipe) {
 		Do(swipe);
-		while (!Match.ball.isSetupPhase && !Global.matchInfo.matchEnded) Do("wait 0.5");
+		for (int i = 0; i < 40 && !Match.ball.isSetupPhase && !Global.matchInfo.matchEnded; i++) Do("wait 0.5");
 	}
 
 	protected string Do(params string[] commands) {
