@@ -36,9 +36,6 @@ public static class GoogleIABManager {
 	internal static void queryInventorySucceeded() { queryInventorySucceededEvent?.Invoke(new List<GooglePurchase>(), new List<GoogleSkuInfo>()); }
 	internal static void purchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
 	internal static void consumePurchaseFailed(string error) { consumePurchaseFailedEvent?.Invoke(error); }
-
-	// Only tests call this: the store here never completes a purchase.
-	public static void purchaseSucceeded(GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
 }
 
 namespace Prime31 {

@@ -87,7 +87,9 @@ public class MenuJobTests : GameTest {
 	[Fact]
 	public void APurchaseRemovesAdsAndUnlocksEveryNation() {
 		Do("wait 1", "tap PremiumAction");
-		GoogleIABManager.purchaseSucceeded(new GooglePurchase { productId = Keys.sku });
+		// The store stand-in never completes a purchase: the test raises the plug-in's success event itself.
+		var succeeded = (System.Action<GooglePurchase>)typeof(GoogleIABManager).GetField("purchaseSucceededEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+		succeeded(new GooglePurchase { productId = Keys.sku });
 		Do("wait 1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("CashShopStatus"));
