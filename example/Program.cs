@@ -9,11 +9,16 @@ using UnityEngine;
 namespace Example {
 	public static class Program {
 		public static void Main() {
+			Start();
+			string line;
+			while (!Engine.quit && (line = Console.ReadLine()) != null) Console.Write(Commands.Execute(line));
+		}
+
+		// The splash scene, then frames until the main menu is there and settled.
+		public static void Start() {
 			Scenes.Register();
 			Application.LoadLevel(0);
 			Engine.Run(1.5f);
-			string line;
-			while (!Engine.quit && (line = Console.ReadLine()) != null) Console.Write(Commands.Execute(line));
 		}
 	}
 

@@ -19,7 +19,7 @@ public class ChampionshipJobTests : GameTest {
 	}
 
 	void NewChampionship() {
-		Do("wait 1", "tap ChampAction", "tap NewChampAction", "tap uk", "tap ContinueAction");
+		Do("tap ChampAction", "tap NewChampAction", "tap uk", "tap ContinueAction");
 		Assert.Equal("ChampionshipScene", Application.loadedLevelName);
 	}
 
@@ -35,7 +35,7 @@ public class ChampionshipJobTests : GameTest {
 		Do("wait 1.5", "tap ToggleBackToMain", "tap SaveAndExitAction");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Restart();
-		Do("wait 1", "tap ChampAction", "tap LoadChampAction");
+		Do("tap ChampAction", "tap LoadChampAction");
 		Assert.Equal("ChampionshipScene", Application.loadedLevelName);
 		Assert.Equal(scores, Global.championship.groupScores);
 		Assert.Same(Global.nations[1], Global.championship.playerNation);

@@ -29,9 +29,7 @@ public abstract class GameTest : IDisposable {
 		log = new StringWriter();
 		Debug.output = log;
 		Reset(typeof(Global).Assembly);
-		Scenes.Register();
-		Application.LoadLevel(0);
-		Engine.Step();
+		Program.Start();
 	}
 
 	static void Reset(Assembly assembly) {

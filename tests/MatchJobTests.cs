@@ -9,7 +9,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void FreeKickFromARandomSpotEndsInGoalOrMissAndSetsUpTheNextBall() {
-		Do("wait 1");
 		Play("FreeAction", "FreeKickAction");
 		GameController gc = Match;
 		Vector3 spot = gc.ball.transform.position;
@@ -33,7 +32,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void PenaltyKeeperDivesTowardTheSimulationBall() {
-		Do("wait 1");
 		Play("FreeAction", "PenaltyKickAction");
 		Assert.Equal(MatchInfo.MatchType.Penalty, Global.matchInfo.matchType);
 		GameController gc = Match;
@@ -53,7 +51,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void OneHitEndsAtTheFirstMissAndSavesTheReward() {
-		Do("wait 1");
 		Play("ChallengeAction", "OneHitAction");
 		Kick(Straight);
 		Assert.False(Global.matchInfo.matchEnded);
@@ -69,7 +66,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void OneHitEndsOnASaveToo() {
-		Do("wait 1");
 		Play("ChallengeAction", "OneHitAction");
 		Kick(AtKeeper);
 		Do("wait 2");
@@ -79,7 +75,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void TimeAttackCountsDownGainingASecondPerGoal() {
-		Do("wait 1");
 		Play("ChallengeAction", "TimeAttackAction");
 		float before = float.Parse(Match.points[0].text);
 		Assert.InRange(before, 58, 60);
@@ -96,7 +91,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void ASwipeBelowTheDeadZoneKicksNothing() {
-		Do("wait 1");
 		Play("FreeAction", "PenaltyKickAction");
 		Do("swipe 400 100 420 140 0.2", "wait 3");
 		Assert.Contains("[Swipe] Too short", log.ToString());
@@ -106,7 +100,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void LeavingAMatchPausesThenResetsShopsOrSavesAndReturns() {
-		Do("wait 1");
 		Play("FreeAction", "PenaltyKickAction");
 		Kick(Straight);
 		Do("key Escape");
@@ -136,7 +129,6 @@ public class MatchJobTests : GameTest {
 	public void ScreenCountersAndTheRatingPromptFollowTheMatches() {
 		Restart();
 		Restart();
-		Do("wait 1");
 		Play("ChallengeAction", "OneHitAction");
 		Assert.Equal("0;0;0;0;1", PlayerPrefs.GetString("separatedScreenCountersStart"));
 		Assert.DoesNotContain("Appirater enable", log.ToString());
@@ -144,7 +136,6 @@ public class MatchJobTests : GameTest {
 		Assert.Equal("0;0;0;0;1", PlayerPrefs.GetString("separatedScreenCountersEnd"));
 		Assert.Contains("#### Appirater enable.", log.ToString());
 		Restart();
-		Do("wait 1");
 		Play("FreeAction", "PenaltyKickAction");
 		Do("key Escape", "tap BackToMainConfirmAction", "tap ChallengeAction", "tap OneHitAction", "tap ContinueAction", "wait 1");
 		Assert.Equal("0;1;0;0;2", PlayerPrefs.GetString("separatedScreenCountersStart"));
@@ -153,7 +144,6 @@ public class MatchJobTests : GameTest {
 
 	[Fact]
 	public void DraggingTheHandleTurnsTheViewWithinItsLimits() {
-		Do("wait 1");
 		Play("FreeAction", "PenaltyKickAction");
 		Transform anchor = Match.camController.anchor;
 		Do("swipe 750 86 690 120 0.3");

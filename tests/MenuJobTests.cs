@@ -5,7 +5,6 @@ using Xunit;
 public class MenuJobTests : GameTest {
 	[Fact]
 	public void LaunchShowsTheEntryAdAndBannerAndLoadsTheMenu() {
-		Do("wait 1");
 		Assert.StartsWith("[MainMenu]\nChampionship\nFree Mode\n", Screen());
 		Assert.Equal(1, PlayerPrefs.GetInt("numberLaunch"));
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "showing fullscreen_entry"));
@@ -17,7 +16,7 @@ public class MenuJobTests : GameTest {
 
 	[Fact]
 	public void MenuSwitchesSubMenusAndEscapeGoesBackThenQuits() {
-		Do("wait 1", "tap ChampAction");
+		Do("tap ChampAction");
 		Assert.Equal("[MainMenu]\nChampionship\nNew\nBack\n", Screen());
 		Assert.Equal("", Do("tap LoadChampAction"));
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -36,7 +35,7 @@ public class MenuJobTests : GameTest {
 
 	[Fact]
 	public void CountryPickSelectsUnlockedNationsAndStartsTheMode() {
-		Do("wait 1", "tap ChallengeAction", "tap OneHitAction");
+		Do("tap ChallengeAction", "tap OneHitAction");
 		Assert.Equal("[CountryPickScene]\nChoose your nation\n One Hit\\nChallenge\nPoland\nLocked\nBack\nPlay!\n", Screen());
 		NationPickController pick = (NationPickController)Object.FindObjectOfType(typeof(NationPickController));
 		Do("tap uk");
@@ -56,7 +55,7 @@ public class MenuJobTests : GameTest {
 
 	[Fact]
 	public void UpgradeShopDescribesUpgradesThatCannotBeBoughtAndSavesOnExit() {
-		Do("wait 1", "tap ShopAction");
+		Do("tap ShopAction");
 		Assert.Equal("[ShopScene]\n1000\nControl\nSelect an upgrade\nSpin\nUpgrade\nBack\nGet Gold\n", Screen());
 		Do("tap Spin");
 		string shown = Screen();
@@ -73,7 +72,7 @@ public class MenuJobTests : GameTest {
 
 	[Fact]
 	public void CashShopStaysUnpaidAndRestoreWaitsForTheStore() {
-		Do("wait 1", "tap PremiumAction");
+		Do("tap PremiumAction");
 		Assert.Equal("[CashShopScene]\nDisable ads\nBuy\nRestore\nBack\n", Screen());
 		Do("tap CashShopPaymentController", "tap CashShopRestore", "wait 3");
 		Assert.Contains("purchaseFailedEvent", log.ToString());
@@ -86,7 +85,7 @@ public class MenuJobTests : GameTest {
 
 	[Fact]
 	public void APurchaseRemovesAdsAndUnlocksEveryNation() {
-		Do("wait 1", "tap PremiumAction");
+		Do("tap PremiumAction");
 		// The store stand-in never completes a purchase: the test raises the plug-in's success event itself.
 		var succeeded = (System.Action<GooglePurchase>)typeof(GoogleIABManager).GetField("purchaseSucceededEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
 		succeeded(new GooglePurchase { productId = Keys.sku });
@@ -95,9 +94,8 @@ public class MenuJobTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("CashShopStatus"));
 		Assert.False(BurstlyAds.isBannerInView());
 		Restart();
-		int shown = log.ToString().Length;
-		Do("wait 1", "tap HelpAction", "tap BackToMainAction", "tap ChampAction", "tap NewChampAction");
-		Assert.DoesNotContain("BurstlyAds: showing", log.ToString().Substring(shown));
+		Do("tap HelpAction", "tap BackToMainAction", "tap ChampAction", "tap NewChampAction");
+		Assert.DoesNotContain("BurstlyAds: showing", log.ToString());
 		Assert.DoesNotContain("Locked", Screen());
 		Do("tap es");
 		Assert.Contains("\nSpain\n", Screen());
@@ -105,7 +103,7 @@ public class MenuJobTests : GameTest {
 
 	[Fact]
 	public void HelpPagesAndAboutGoBackToTheMenu() {
-		Do("wait 1", "tap HelpAction");
+		Do("tap HelpAction");
 		Assert.Equal("[HelpScene]\nHelp\nSwipe up from the ball to shoot\n1/2\nBack\nNext\n", Screen());
 		Do("tap NextPageAction");
 		Assert.Equal("[HelpScene]\nHelp\nDrag the handle to look around\n2/2\nBack\nNext\n", Screen());
@@ -119,7 +117,7 @@ public class MenuJobTests : GameTest {
 
 	[Fact]
 	public void AdvertsFollowTheScreens() {
-		Do("wait 1", "tap HelpAction", "tap BackToMainAction");
+		Do("tap HelpAction", "tap BackToMainAction");
 		string ads = log.ToString();
 		Assert.Contains("showing fullscreen_menu", ads);
 		Assert.Contains("Menu Ad is Showed", ads);

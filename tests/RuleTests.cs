@@ -115,7 +115,6 @@ public class MoneyRuleTests : GameTest {
 public class AdvertRuleTests : GameTest {
 	[Fact]
 	public void RotationShowsOnTheThirdAndTheFourthPlacementOnTheFifthCountedScreen() {
-		Engine.Run(1);
 		for (int call = 1; call <= 5; call++) {
 			int shown = log.ToString().Length;
 			AdsHandler.DisplayWithRotation(Keys.placementNameFullscreenRotation, Keys.placementNameFullscreenRotation4);
