@@ -22,9 +22,10 @@ public abstract class GameTest : IDisposable {
 		File.Delete(prefs);
 	}
 
-	// A new launch: every static of the engine and the game back to its start, progress kept in the prefs file.
+	// A new launch: every static of the engine and the game back to its start, the engine's Random on a fixed seed, progress kept in the prefs file.
 	protected void Restart() {
 		Reset(typeof(GameObject).Assembly);
+		UnityEngine.Random.seed = 1;
 		PlayerPrefs.path = prefs;
 		log = new StringWriter();
 		Debug.output = log;
