@@ -99,6 +99,18 @@ public class MatchJobTests : GameTest {
 	}
 
 	[Fact]
+	public void PurgingTheTouchesReleasesAHeldSwipeAtOnce() {
+		Play("FreeAction", "PenaltyKickAction");
+		foreach (Touch t in new[] { new Touch { position = new Vector2(400, 100), phase = TouchPhase.Began }, new Touch { position = new Vector2(400, 300), phase = TouchPhase.Moved } }) {
+			Input.SetTouches(t);
+			Engine.Step();
+		}
+		((MTouchSCamController)Object.FindObjectOfType(typeof(MTouchSCamController))).Purge();
+		Engine.Step();
+		Assert.False(Match.ball.isSetupPhase);
+	}
+
+	[Fact]
 	public void LeavingAMatchPausesThenResetsShopsOrSavesAndReturns() {
 		Play("FreeAction", "PenaltyKickAction");
 		Kick(Straight);

@@ -57,6 +57,17 @@ public class ChampionshipRuleTests : GameTest {
 	}
 
 	[Fact]
+	public void LosingTheSemiPutsItsWinnerInTheFinal() {
+		ChampionshipInfo c = NewChampionship(3);
+		for (int round = 0; round < 4; round++) c.AdvancePhase(3, 1);
+		Nationality winner = c.currentOpponent;
+		c.AdvancePhase(1, 2);
+		Assert.True(c.eliminated);
+		Assert.Same(winner, c.final[c.playerLadderPos]);
+		Assert.DoesNotContain(c.playerNation, c.final);
+	}
+
+	[Fact]
 	public void SaveThenLoadRestoresEveryPhase() {
 		ChampionshipInfo c = NewChampionship(4);
 		c.AdvancePhase(5, 0);
@@ -123,5 +134,20 @@ public class AdvertRuleTests : GameTest {
 			Assert.Equal(call == 5, now.Contains("showing fullscreen_rotationx4"));
 			Engine.Run(0.1f);
 		}
+	}
+}
+
+public class ShotRuleTests {
+	[Fact]
+	public void AnErrorTurnsShotsToBothSides() {
+		Random.seed = 1;
+		bool left = false, right = false;
+		for (int i = 0; i < 20; i++) {
+			ShotInfo s = new ShotInfo(Vector3.zero, Vector3.forward, 1, Vector3.zero, 20, new Vector2(0, 0));
+			s.AdjustByError(0.5f);
+			left |= s.direction.x < 0;
+			right |= s.direction.x > 0;
+		}
+		Assert.True(left && right);
 	}
 }

@@ -119,6 +119,7 @@ public class ChampionshipInfo {
         PlayerPrefs.SetInt("CurrentPhase", (int)phase);
         PlayerPrefs.SetInt("PlayerLadderPos", playerLadderPos);
         PlayerPrefs.SetInt("PlayerNation", playerNation.num);
+        PlayerPrefs.SetString("GroupName", groupName);
 
         string t = string.Empty;
         string g = string.Empty;
@@ -176,6 +177,7 @@ public class ChampionshipInfo {
             phase = (ChampionshipPhase)PlayerPrefs.GetInt("CurrentPhase");
             playerLadderPos = PlayerPrefs.GetInt("PlayerLadderPos");
             Global.player.currentNation = playerNation = Global.nations[PlayerPrefs.GetInt("PlayerNation")];
+            groupName = PlayerPrefs.GetString("GroupName", groupName);
 
             string[] savedNations = PlayerPrefs.GetString("CurrentNations").Split('a');
             Nationality[] l = new Nationality[savedNations.Length - 1];
@@ -270,7 +272,7 @@ public class ChampionshipInfo {
             }
         }
 
-        max = groupScores[0] + 1;
+        max = maxPos == 0 ? -1 : groupScores[0] + 1;
 
         for (int i = 0; i < 4; i++) {
             if (i == maxPos) continue;
@@ -355,7 +357,7 @@ public class ChampionshipInfo {
 
     public void BuildFinalLadder() {
         playerLadderPos /= 2;
-        final[playerLadderPos] = playerNation;
+        final[playerLadderPos] = eliminated ? currentOpponent : playerNation;
 
         if (playerLadderPos == 0) {
             final[1] = Random.Range(0, 2) == 0 ? semi[2] : semi[3];

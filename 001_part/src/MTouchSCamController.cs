@@ -40,7 +40,7 @@ public class MTouchSCamController : MonoBehaviour {
 		if(willPurge) {
 			foreach(GameObject go in managedTouches.Values) {
 				if(go) {
-					go.SendMessage("TouchUp");
+					go.SendMessage("OnTouchUp");
 				}
 			}
 			managedTouches.Clear();

@@ -31,7 +31,7 @@ public class SceneFade : MonoBehaviour {
 		curtain.name = "FaderPlane";
 		
 		curtain.transform.localRotation = Quaternion.Euler( new Vector3(-90,0,0));
-		curtain.transform.localPosition = new Vector3(0,0,Camera.main.nearClipPlane+0.001f);
+		curtain.transform.localPosition = new Vector3(0,0,cam.nearClipPlane+0.001f);
 		
 		curtain.renderer.material = Resources.Load("Materials/Other/FaderMaterial") as Material;
 	}

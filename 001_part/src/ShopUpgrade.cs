@@ -85,6 +85,7 @@ public class ShopUpgrade : MonoBehaviour {
 		default:
 			break;
 		}
+		nextUpgradeCost = (currentLevel + 1) * 500 + 500;
 		ShopUpgradeNode[] nodes = GetComponentsInChildren<ShopUpgradeNode>();
 		for (int i = 0; i < currentLevel; i++) {
 			nodes[i].PaintNode(true);
@@ -102,7 +103,7 @@ public class ShopUpgrade : MonoBehaviour {
 	}
 
 	private void RefreshPrice() {
-		if (currentLevel < 10) {
+		if (currentLevel < nodeNum) {
 			costTM.text = "Cost: " + nextUpgradeCost + " G";
 			costTM.renderer.enabled = true;
 		} else {

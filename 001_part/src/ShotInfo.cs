@@ -30,7 +30,7 @@ public class ShotInfo {
 
 		errorx = (Random.value * error * errorCap) * (Random.Range(0,2)==0 ? -1: 1);
 
-		errory = Random.value * error * errorCap;
+		errory = (Random.value * error * errorCap) * (Random.Range(0,2)==0 ? -1: 1);
 
 		direction = Quaternion.Euler(errorx, errory, 0f) * direction;
 	}

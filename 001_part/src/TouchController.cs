@@ -1,7 +1,7 @@
 /*
  * Turns the first touch into mouse messages. When that touch begins over a collider, the hit
  * object gets OnMouseDown and is remembered. When the touch ends or is canceled, the remembered
- * object gets OnMouseUp. Moves are ignored, and other fingers are never read.
+ * object gets OnMouseUp and is forgotten. Moves are ignored, and other fingers are never read.
  */
 using UnityEngine;
 
@@ -42,6 +42,7 @@ public class TouchController : MonoBehaviour
 						{
 							 
 								managedObject.SendMessage("OnMouseUp");
+								managedObject = null;
 								
 						}
 					}

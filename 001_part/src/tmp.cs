@@ -29,8 +29,8 @@ public class tmp : MonoBehaviour {
       {
          rb.isKinematic = enabled;
       }
-      // Indexes the first body, so with no Rigidbody found this throws IndexOutOfRangeException.
-      rbs[0].AddForce(0, 1, 0);
+      // Pushes the first body, when one was found.
+      if (rbs.Length > 0) rbs[0].AddForce(0, 1, 0);
    }
 	
 	void RecursiveDeepActivation (bool activate,Transform trans)
