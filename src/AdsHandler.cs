@@ -14,11 +14,11 @@ public static class AdsHandler
 	/// </summary>
 	private static bool inited = false;
 	/// <summary>
-	/// screenCounter and counterScreen advance together in DisplayWithRotation, but each is cleared
-	/// on its own when it triggers an ad.
+	/// x3ScreenCounter and x4ScreenCounter advance together in DisplayWithRotation, but each is
+	/// cleared on its own when it triggers an ad.
 	/// </summary>
-	static int screenCounter = 0;
-	static int counterScreen = 0;
+	static int x3ScreenCounter = 0;
+	static int x4ScreenCounter = 0;
 	
 	public static void Init()
 	{
@@ -51,7 +51,7 @@ public static class AdsHandler
 		}
 	}
 	
-	public static void CatcheAd(string placementName)
+	public static void CacheAd(string placementName)
 	{
 		if(Global.purchaseDone)
 			return;
@@ -60,7 +60,7 @@ public static class AdsHandler
 			BurstlyAds.cacheAd(placementName);
 	}
 	
-	public static void CatcheAndDisplayAd(string placementName)
+	public static void CacheAndDisplayAd(string placementName)
 	{
 		if(Global.purchaseDone)
 			return;
@@ -76,41 +76,41 @@ public static class AdsHandler
 			return;
 		
 		// These scenes never show a rotation ad but still advance both counters, so the next
-		// counted screen can show at once; e.g. screenCounter at 2 plus one GameScene visit gives
-		// 3, and the next screen makes it 4 and shows.
+		// counted screen can show at once; e.g. x3ScreenCounter at 2 plus one GameScene visit
+		// gives 3, and the next screen makes it 4 and shows.
 		if(Application.loadedLevelName == "CashShopScene" || Application.loadedLevelName == "GameScene")		 	
 		{				
-			screenCounter++;		
-			counterScreen++;		
+			x3ScreenCounter++;		
+			x4ScreenCounter++;		
 			return;
 		}
 			
 		// The x3 branch shows the first placement and the x4 branch the second.
 		if(placementName == Keys.placementNameFullscreenRotation && secondPlacementName == Keys.placementNameFullscreenRotation4)
 		{			
-			screenCounter++;
+			x3ScreenCounter++;
 			
 			// From zero, calls 1 and 2 raise both counters, and call 3 shows and clears
-			// screenCounter. Calls 4 and 5 bring screenCounter back to 2 and push counterScreen to
-			// 4, so call 5 shows too.
-			if(screenCounter > 2)
+			// x3ScreenCounter. Calls 4 and 5 bring x3ScreenCounter back to 2 and push x4ScreenCounter
+			// to 4, so call 5 shows too.
+			if(x3ScreenCounter > 2)
 			{
 				Debug.Log("Rotation x3");
 				BurstlyAds.showAd(placementName);
-				screenCounter = 0;
+				x3ScreenCounter = 0;
 				BurstlyAds.cacheAd(placementName);	
 			}
 			else		
 			{			
-				// counterScreen only advances on calls that did not show through the first
+				// x4ScreenCounter only advances on calls that did not show through the first
 				// counter.
-				counterScreen++;
+				x4ScreenCounter++;
 				
-				if(counterScreen > 3)
+				if(x4ScreenCounter > 3)
 				{
 					Debug.Log("Rotation x4");
 					BurstlyAds.showAd(secondPlacementName);
-					counterScreen = 0;
+					x4ScreenCounter = 0;
 					BurstlyAds.cacheAd(secondPlacementName);
 				}
 			}
@@ -143,12 +143,12 @@ public static class AdsHandler
 	
 	static void ResetScreenCounter()
 	{
-		screenCounter = 0;
-		counterScreen = 0;
+		x3ScreenCounter = 0;
+		x4ScreenCounter = 0;
 	}
 	
 	/// <summary>
-	/// Unlike the display methods, this and IsFullscreenCatched run without checking
+	/// Unlike the display methods, this and IsFullscreenCached run without checking
 	/// Global.purchaseDone.
 	/// </summary>
 	public static void RemoveBannerFromView()
@@ -156,14 +156,14 @@ public static class AdsHandler
 		BurstlyAds.removeBannerFromView(Keys.placementNameBanner);
 	}
 	
-	public static bool IsFullscreenCatched(string placementName)
+	public static bool IsFullscreenCached(string placementName)
 	{
 		return BurstlyAds.isAdCached(placementName);
 	}
 	
 	public static void ResetRotation()
 	{
-		screenCounter = 0;
-		counterScreen = 0;
+		x3ScreenCounter = 0;
+		x4ScreenCounter = 0;
 	}
 }

@@ -56,12 +56,12 @@ public class MMController : MonoBehaviour {
 	void Update () {
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			if (currentMenu == main) {
-				if( AdsHandler.IsFullscreenCatched( Keys.placementNameFullscreenExit ) ){
-					Debug.Log( "Exit Ad is Catched: DisplayAds" );
+				if( AdsHandler.IsFullscreenCached( Keys.placementNameFullscreenExit ) ){
+					Debug.Log( "Exit Ad is Cached: DisplayAds" );
 					AdsHandler.DisplayWithoutRotation( Keys.placementNameFullscreenExit, false );
 				}else{
-					Debug.Log( "Exit Ad is not Catched: Catche&DisplayAd" );
-					AdsHandler.CatcheAndDisplayAd( Keys.placementNameFullscreenExit );
+					Debug.Log( "Exit Ad is not Cached: Cache&DisplayAd" );
+					AdsHandler.CacheAndDisplayAd( Keys.placementNameFullscreenExit );
 				}
 				Invoke("CloseApplication", 3f);
 			}

@@ -69,7 +69,7 @@ public class SplashController : MonoBehaviour
 		{
 			if(splitedData[0].Equals("fullscreen_menu"))
 			{
-				AdsHandler.CatcheAd(Keys.placementNameFullscreenMenu);
+				AdsHandler.CacheAd(Keys.placementNameFullscreenMenu);
 				AdsHandler.DisplayWithRotation(Keys.placementNameFullscreenRotation, Keys.placementNameFullscreenRotation4);
 				
 				Debug.Log("Global Rotation adv");
