@@ -5,7 +5,7 @@
  */
 using UnityEngine;
 
-public class tmp : MonoBehaviour {
+public class KinematicBodies : MonoBehaviour {
 	
 	public Transform root;
 	
@@ -23,11 +23,11 @@ public class tmp : MonoBehaviour {
 	void Update () {
 	}
 	
-	void SetKinematic(bool enabled)
+	void SetKinematic(bool kinematic)
 	{
       foreach (Rigidbody rb in rbs)
       {
-         rb.isKinematic = enabled;
+         rb.isKinematic = kinematic;
       }
       // Pushes the first body, when one was found.
       if (rbs.Length > 0) rbs[0].AddForce(0, 1, 0);
