@@ -89,10 +89,10 @@ public class Global {
     }
 
     public static MatchInfo StartDuelMatch() {
-        int n1 = Random.Range(0, 16);
+        int n1 = Random.Range(0, nations.Length);
         int n2;
         do {
-            n2 = Random.Range(0, 16);
+            n2 = Random.Range(0, nations.Length);
         } while (n1 == n2);
 
         MatchInfo inf = new MatchInfo(nations[n1], nations[n2], MatchInfo.MatchType.Penalty, 1);
