@@ -8,9 +8,6 @@ public class AboutController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
-	string placementNameFullscreenRotation = Keys.placementNameFullscreenRotation;
-	string placementNameFullscreenRotation4 = Keys.placementNameFullscreenRotation4;
-	
-		AdsHandler.DisplayWithRotation(placementNameFullscreenRotation, placementNameFullscreenRotation4);
+		AdsHandler.DisplayWithRotation(Keys.placementNameFullscreenRotation, Keys.placementNameFullscreenRotation4);
 	}
 }

@@ -24,7 +24,7 @@ public class ArrowControl : MonoBehaviour {
 
 	void MakeInvis() {
 		foreach (Renderer r in GetComponentsInChildren<Renderer>()) {
-			r.renderer.enabled = false;
+			r.enabled = false;
 		}
 		enabled = false;
 	}

@@ -166,7 +166,7 @@ public class CameraRotationController : MonoBehaviour {
 	{
 		// Subtracting yaw and adding pitch makes the first Update reproduce the current angles;
 		// e.g. angles (10, 20) with a press at (100, 100) store (80, 110).
-		mousePos = (Vector2)Input.mousePosition;
+		mousePos = Input.mousePosition;
 		mousePos.x -= angleY;
 		mousePos.y += angleX;
 		renderer.material.color = new Color(1.0f, 1.0f, 0.7f, 0.7f);

@@ -107,7 +107,7 @@ public class GameController : MonoBehaviour {
 			matchInfo = Global.matchInfo;
 		}
 
-        champMode = Global.championship == null ? false : true;
+        champMode = Global.championship != null;
     }
 
 	void Start () {
@@ -257,7 +257,7 @@ public class GameController : MonoBehaviour {
         timecounter -= Time.deltaTime;
         if (timecounter > -0.01f)
         {
-            points[0].text = "" + string.Format("{0:00.00}", timecounter);
+            points[0].text = string.Format("{0:00.00}", timecounter);
 
             if (timecounter > 25)
             {

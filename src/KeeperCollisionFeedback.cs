@@ -18,7 +18,7 @@ public class KeeperCollisionFeedback : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider other){
 		if(other.transform == keeper.ball){
-			keeper.ball.parent = stickLoc.transform;
+			keeper.ball.parent = stickLoc;
 			keeper.ball.localScale = new Vector3(0.6631258f,0.6631258f,0.6631258f); 
 			keeper.ball.rigidbody.isKinematic = true;
 			keeper.ball.localPosition = Vector3.zero;

@@ -112,11 +112,6 @@ public class KeeperController : MonoBehaviour {
 
 			Debug.Log("DELAY " + delay + " SHOTTIME" +shotTime);
 
-			float moveTime = shotTime - averageShotTime;
-
-			if(moveTime < 0)
-				moveTime = 0;
-
 
 			iTween.MoveTo(gameObject, iTween.Hash("path", path, 
 			                                      "delay", animDelay + delay,
