@@ -91,7 +91,7 @@ public class BallController : MonoBehaviour
 	/// swipe time, which is 1.3 for 0.4 s. It is then scaled by 320 for a free kick or 220 otherwise,
 	/// giving a length of 416 or 286.
 	/// </summary>
-	protected Vector3 CreateShotInfo(float launchVectorX, float launchVectorY, float launchTime)
+	protected Vector3 CreateLaunchVector(float launchVectorX, float launchVectorY, float launchTime)
 	{
 		float vectorMagnitude = Mathf.Sqrt(launchVectorX * launchVectorX +  launchVectorY * launchVectorY);
 			
@@ -151,7 +151,7 @@ public class BallController : MonoBehaviour
 		isSetupPhase = false;
 		settingVisible = false;
 		
-		dir = CreateShotInfo(swipeVector.x, swipeVector.y, timeTaken);
+		dir = CreateLaunchVector(swipeVector.x, swipeVector.y, timeTaken);
 
 		// Ball 1 waits before the force, 2 s for a free kick and 0.5 s otherwise; any other value fires
 		// at once.

@@ -539,16 +539,16 @@ public class GameController : MonoBehaviour {
         inputReady = true;
         SwapLocalZ(opponentTurnOverlay);
 
-        int result = matchInfo.TotalBalls();
+        int ballsShot = matchInfo.TotalBalls();
 				
-        if (result == maxBalls)
+        if (ballsShot == maxBalls)
         {
             if (matchInfo.ballsGoal == matchInfo.opponentGoals)
             {
                 maxBalls += 5;
                 tieTextController.PlayTie(maxBalls);
 
-                ballNumTextMesh.text = "BALL " + (result + 1);
+                ballNumTextMesh.text = "BALL " + (ballsShot + 1);
                 Invoke("ResetShot", 1);
             }
             else
@@ -557,7 +557,7 @@ public class GameController : MonoBehaviour {
             }
         }
         else {
-            ballNumTextMesh.text = "BALL " + (result + 1);
+            ballNumTextMesh.text = "BALL " + (ballsShot + 1);
             Invoke("ResetShot", 1);
         }
     }

@@ -205,13 +205,13 @@ public static class ScreenCounter
 		}
 
         //save separated counters
-		string splitedStringStart = freeKickScreenEnd + ";" + 
+		string splitedStringEnd = freeKickScreenEnd + ";" + 
 			penaltyKickScreenEnd + ";" + 
 				championshipScreenEnd + ";" + 
 				timeAttackScreenEnd + ";" + 
 				oneHitScreenEnd;
 		
-		PlayerPrefs.SetString("separatedScreenCountersEnd", splitedStringStart);
+		PlayerPrefs.SetString("separatedScreenCountersEnd", splitedStringEnd);
 
 		PlayerPrefs.Save();
 	}
