@@ -17,9 +17,9 @@ public class ChampNode : MonoBehaviour {
 		if(childrenNode.Length > 0) {
 			transform.position = new Vector3((childrenNode[0].transform.position.x + childrenNode[1].transform.position.x) / 2, transform.position.y, transform.position.z);
 			
-			GameObject lrO = new GameObject("Line In");
-			lrO.transform.parent = transform;
-			lrIn = lrO.AddComponent(typeof(LineRenderer)) as LineRenderer;
+			GameObject lineInObject = new GameObject("Line In");
+			lineInObject.transform.parent = transform;
+			lrIn = lineInObject.AddComponent(typeof(LineRenderer)) as LineRenderer;
 			lrIn.useWorldSpace = false;
 			lrIn.material = Resources.Load("Materials/SolidMats/Lit") as Material;
 			lrIn.SetVertexCount(2);
@@ -31,9 +31,9 @@ public class ChampNode : MonoBehaviour {
 		if(parentNode) {
 			siblingNode = parentNode.childrenNode[0] == this ? parentNode.childrenNode[1] : parentNode.childrenNode[0];
 			
-			GameObject lrOO = new GameObject("Line Out1");
-			lrOO.transform.parent = transform;
-			lrOut1 = lrOO.AddComponent(typeof(LineRenderer)) as LineRenderer;
+			GameObject lineOut1Object = new GameObject("Line Out1");
+			lineOut1Object.transform.parent = transform;
+			lrOut1 = lineOut1Object.AddComponent(typeof(LineRenderer)) as LineRenderer;
 			lrOut1.material = Resources.Load("Materials/SolidMats/Lit") as Material;
 			lrOut1.SetVertexCount(2);
 			lrOut1.SetPosition(0, transform.position);
@@ -41,9 +41,9 @@ public class ChampNode : MonoBehaviour {
 			lrOut1.SetWidth(.1f,.1f);
 			lrOut1.useWorldSpace = false;
 			
-			GameObject lrOOO = new GameObject("Line Out2");
-			lrOOO.transform.parent = transform;
-			lrOut2 = lrOOO.AddComponent(typeof(LineRenderer)) as LineRenderer;
+			GameObject lineOut2Object = new GameObject("Line Out2");
+			lineOut2Object.transform.parent = transform;
+			lrOut2 = lineOut2Object.AddComponent(typeof(LineRenderer)) as LineRenderer;
 			lrOut2.material = Resources.Load("Materials/SolidMats/Lit") as Material;
 			lrOut2.SetVertexCount(2);
 			lrOut2.SetPosition(0, new Vector3(transform.position.x, transform.position.y - (transform.position.y - parentNode.transform.position.y) / 2, transform.position.z));

@@ -3,7 +3,7 @@ using UnityEngine;
 public class PaluchControler : MonoBehaviour {
 	public Transform target;
 	public Transform target2;
-	int i=0;
+	int frame=0;
 	MatchInfo matchInfo;
 	void Awake()
 	{
@@ -23,14 +23,14 @@ public class PaluchControler : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if(i==30)
+		if(frame==30)
 			gameObject.SetActive(false);
 		if (matchInfo.matchType==MatchInfo.MatchType.Penalty){
-			transform.position=Vector3.Lerp(transform.position, target2.position, i/50f);
+			transform.position=Vector3.Lerp(transform.position, target2.position, frame/50f);
 			}
 		else{
-			transform.position=Vector3.Lerp(transform.position, target.position, i/50f);
+			transform.position=Vector3.Lerp(transform.position, target.position, frame/50f);
 		}
-		i++;
+		frame++;
 	}
 }

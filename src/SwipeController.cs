@@ -17,9 +17,9 @@ public class SwipeController : MonoBehaviour {
 	void Awake() {
 		Vector3 parentPos = transform.position;
 
-		float ndz1 = Screen.width * 0.1f,
-		ndz2 = Screen.height * 0.1f;
-		inputDeadZone = ndz1 > ndz2 ? ndz2 : ndz1;
+		float widthDeadZone = Screen.width * 0.1f,
+		heightDeadZone = Screen.height * 0.1f;
+		inputDeadZone = widthDeadZone > heightDeadZone ? heightDeadZone : widthDeadZone;
 
 		GameObject lineGO = new GameObject("Line");
 		lineGO.transform.position = parentPos;
