@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 8: the championship, from the country pick to the title, across a save and a restart.
+// The championship, from the country pick to the title, across a save and a restart.
 public class ChampionshipJobTests : GameTest {
 	// From the championship screen through its panes into the next match, played to its end, and back.
 	string PlayNextMatch(string shot) {

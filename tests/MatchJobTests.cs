@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 4-7, 9, 14 and 15: the match, played from the splash screen with swipes and taps.
+// The match (practice, challenges, leaving, counters, the view), played from the splash screen with swipes and taps.
 public class MatchJobTests : GameTest {
 	string Stats() {
 		return string.Join(" ", System.Array.ConvertAll(Match.stats, t => t.text));

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-3 and 10-13: the screens around the matches, played from the splash screen.
+// The screens around the matches (launch, menu, country pick, shops, help, about, adverts), played from the splash screen.
 public class MenuJobTests : GameTest {
 	[Fact]
 	public void LaunchShowsTheEntryAdAndBannerAndLoadsTheMenu() {
